@@ -174,7 +174,7 @@ public partial class RMScript : RandomMap
 				{
 					// These conditions are all added to one trigger, so the goal only fails when
 					// every listed evil tech is active on player 1 together.
-					TriggerCondition_TechStatusEquals(1, tech, 2);
+					TriggerCondition_TechStatusEquals(1, tech, m_TechStatusActive);
 				}
 			}
 			TriggerEffect_QuestVarSet("Global_AnyEvil_NoUpgrades_Fail", 1);
@@ -254,7 +254,7 @@ public partial class RMScript : RandomMap
 		int off = CreateTrigger("EnemyHeroAbility1Off", false, false, false, 3, false, false);
 		SwitchToTrigger(on);
 			TriggerCondition_PlayerResourceCount(2, "stone", "==", 1.0f);
-			TriggerEffect_SetTechStatus(2, 1647, 2);
+			TriggerEffect_SetTechStatus(2, 1647, m_TechStatusActive);
 			TriggerEffect_FireEvent(off);
 
 		SwitchToTrigger(off);

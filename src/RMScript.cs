@@ -516,8 +516,8 @@ public partial class RMScript : RandomMap
 				// fires, so each army keeps one fixed spawn area from the two in SpawnLocations.
 				// It assumes SpawnLocations holds at least two entries and that ArmyID and
 				// UnitNames line up index for index.
-				int TargetIndex = RandInt(0,1);    			   				
-				TriggerEffect_ArmyDeploy(2, ArmyID[i], UnitNames[i], SpawnLocations[TargetIndex], 1);
+				int SpawnIndex = RandInt(0,1);    			   				
+				TriggerEffect_ArmyDeploy(2, ArmyID[i], UnitNames[i], SpawnLocations[SpawnIndex], 1);
 				TriggerEffect_ArmyMove(2, ArmyID[i], TargetLocation, "true");			
 			}
 			
@@ -528,8 +528,8 @@ public partial class RMScript : RandomMap
 			TriggerCondition_QuestVarCheck("PopVar", ">=", 2);			
 			for (int i = 0; i < ArmyID.Count; i++)
 			{
-				int TargetIndex = RandInt(0,1);    			   				
-				TriggerEffect_ArmyDeploy(2, ArmyID[i], UnitNames[i], SpawnLocations[TargetIndex], 2);
+				int SpawnIndex = RandInt(0,1);    			   				
+				TriggerEffect_ArmyDeploy(2, ArmyID[i], UnitNames[i], SpawnLocations[SpawnIndex], 2);
 				TriggerEffect_ArmyMove(2, ArmyID[i], TargetLocation, "true");			
 			}
 			
@@ -538,8 +538,8 @@ public partial class RMScript : RandomMap
 			TriggerCondition_QuestVarCheck("PopVar", ">=", 3);			
 			for (int i = 0; i < ArmyID.Count; i++)
 			{
-				int TargetIndex = RandInt(0,1);    			   				
-				TriggerEffect_ArmyDeploy(2, ArmyID[i], UnitNames[i], SpawnLocations[TargetIndex], 3);
+				int SpawnIndex = RandInt(0,1);    			   				
+				TriggerEffect_ArmyDeploy(2, ArmyID[i], UnitNames[i], SpawnLocations[SpawnIndex], 3);
 				TriggerEffect_ArmyMove(2, ArmyID[i], TargetLocation, "true");			
 			}
 
